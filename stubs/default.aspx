@@ -22,7 +22,37 @@
 <ul>
 	<li><a href="/PRITATOLingDaoRiCheng/LingDaoLeiXing_List.aspx">领导类型</a></li>
 	<li><a href="/PRITATOLingDaoRiCheng/LingDaoShiYouXinXi_List.aspx">事由</a></li>
+	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=1&amp;RiChengJiLuLeiXing=0">部门</a></li>
+	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=0&amp;RiChengJiLuLeiXing=1">领导（类型0）</a></li>
+	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=2&amp;RiChengJiLuLeiXing=1">领导（类型2）</a></li>
 </ul>
+<%-- 替身：代替门户的树控件，载入 XMLTreeDept.aspx 的部门与其下三项，点击时执行节点的 method --%>
+<div id="divTree"></div>
+<script>
+function on_click(strType,strUrl)
+{
+	window.open(strUrl);
+}
+var objRequest=new XMLHttpRequest();
+objRequest.onload=function()
+{
+	var arrDept=objRequest.responseXML ? objRequest.responseXML.documentElement.childNodes : [];
+	var strHtml="";
+	for (var i=0;i<arrDept.length;i++)
+	{
+		strHtml+="<div>"+arrDept[i].getAttribute("text");
+		for (var j=0;j<arrDept[i].childNodes.length;j++)
+		{
+			var objChild=arrDept[i].childNodes[j];
+			strHtml+=" <a href=\"javascript:"+objChild.getAttribute("method").replace(/"/g,"&quot;")+"\">"+objChild.getAttribute("text")+"</a>";
+		}
+		strHtml+="</div>";
+	}
+	document.getElementById("divTree").innerHTML=strHtml;
+};
+objRequest.open("GET","/PRITATOLingDaoRiCheng/XMLTreeDept.aspx?LingDaoLeiXing=1");
+objRequest.send();
+</script>
 <% } %>
 </body>
 </html>
