@@ -25,6 +25,10 @@
 	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=1&amp;RiChengJiLuLeiXing=0">部门</a></li>
 	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=0&amp;RiChengJiLuLeiXing=1">领导（类型0）</a></li>
 	<li><a href="/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=2&amp;RiChengJiLuLeiXing=1">领导（类型2）</a></li>
+<% for (int intLeiXing=0;intLeiXing<3;intLeiXing++) { %>
+	<li>领导类型<%=intLeiXing%>：<a href="/PRITATOLingDaoRiCheng/LingDaoRiChengManagerList.aspx?LingDaoLeiXing=<%=intLeiXing%>">我的日程</a>
+		<a href="/PRITATOLingDaoRiCheng/LingDaoRiChengShowList.aspx?LingDaoLeiXing=<%=intLeiXing%>">周视图</a></li>
+<% } %>
 </ul>
 <%-- 替身：代替门户的树控件，载入 XMLTreeDept.aspx 的部门与其下三项，点击时执行节点的 method --%>
 <div id="divTree"></div>
