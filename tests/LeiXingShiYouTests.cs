@@ -50,6 +50,7 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			Assert.DoesNotContain(">甲记录<",strHtml);
 
 			Assert.Contains("删除成功",objClient.Post(strEdit,"CommandType","delete","HangBiaoShi",strJia));
+			Assert.Contains("错误:",objClient.Get(strEdit+"?HangBiaoShi="+strJia));
 			strHtml=objClient.Post(strList,"CommandType","delete","hidDelHangBiaoShis",strYi,"ordercolumn","HangBiaoShi","ordertype","DESC");
 			Assert.DoesNotContain(">丙记录<",strHtml);
 			Assert.DoesNotContain(">乙记录<",strHtml);
