@@ -18,6 +18,7 @@ namespace PRITATO.LingDaoRiCheng.Tests
 	/// </summary>
 	public class Site : IDisposable
 	{
+		private static bool blnBuilt=false;	//各测试类共用一次生成
 		private Process objServer;
 		private string strWeb;
 		private string strBase;
@@ -29,7 +30,11 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			{
 				strRoot=Path.GetDirectoryName(strRoot.TrimEnd('/'));
 			}
-			Run("dotnet","build "+Path.Combine(strRoot,"src","LingDaoRiCheng.csproj"));
+			if (!blnBuilt)
+			{
+				Run("dotnet","build "+Path.Combine(strRoot,"src","LingDaoRiCheng.csproj"));
+				blnBuilt=true;
+			}
 			strWeb=Directory.CreateTempSubdirectory("LingDaoRiCheng").FullName;
 			foreach (string strFile in Directory.GetFiles(Path.Combine(strRoot,"web"),"*",SearchOption.AllDirectories))
 			{
