@@ -48,6 +48,7 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			string strHangBiaoShi=Client.RowBiaoShi(ManagerList("txtBiaoTi","周会"),"周会");
 			string strEdit=objClient.Get(PATH+"LingDaoRiChengXinXi_Edit.aspx?LingDaoLeiXing=0&HangBiaoShi="+strHangBiaoShi);
 			Assert.Contains("value=\"2027-01-05 09:00\"",strEdit);
+			Assert.Contains("<h3>领导日程</h3>",strEdit);
 			Assert.Matches("name=\"txtMingCheng\" readonly value=\"(王五|赵六)\"",strEdit);
 			Assert.Contains("钱七,孙八",strEdit);
 			string strRenYuan=Regex.Match(strEdit,"name=\"txtRenYuanBiaoShi\" value=\"(\\d+)\"").Groups[1].Value;

@@ -130,9 +130,14 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			objHttp=Http;
 		}
 
+		/// <summary>
+		/// 取页面：页面须以 utf-8 声明编码，浏览器才不会读成乱码
+		/// </summary>
 		public string Get(string strPath)
 		{
-			return objHttp.GetStringAsync(strPath).Result;
+			HttpResponseMessage objResponse=objHttp.GetAsync(strPath).Result.EnsureSuccessStatusCode();
+			Assert.Equal("utf-8",objResponse.Content.Headers.ContentType.CharSet);
+			return objResponse.Content.ReadAsStringAsync().Result;
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ function Submit(objForm,strCommand,strZhuangTai)
 </script>
 </head>
 <body>
-<h3><%=ConvertToHTML(strNav)%>：领导日程</h3>
+<h3><%=ConvertToHTML(strNav)%><%=strNav==null || strNav==""?"":"："%>领导日程</h3>
 <% if (strCommandResult=="1") { %><p>保存成功！</p><% } else if (strCommandResult=="2") { %><p>删除成功！</p><% } else { %>
 <form method="post">
 <input type="hidden" name="HangBiaoShi" value="<%=ConvertToHTML(strHangBiaoShi)%>">
