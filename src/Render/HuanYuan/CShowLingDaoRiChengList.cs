@@ -12,13 +12,11 @@ namespace PRITATO.LingDaoRiCheng.Render.HuanYuan
 	public class CShowLingDaoRiChengList
 	{
 		private static readonly string[] arrXingQi=new string[]{"星期日","星期一","星期二","星期三","星期四","星期五","星期六"};
-		private HttpContext objContext;
 		private string strFuWuQiBiaoShi="";
 		public string strLingDaoHtml="";
 
 		public CShowLingDaoRiChengList(HttpContext Context,string FuWuQiBiaoShi)
 		{
-			objContext=Context;
 			strFuWuQiBiaoShi=FuWuQiBiaoShi;
 		}
 

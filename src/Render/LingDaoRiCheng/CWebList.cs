@@ -24,7 +24,6 @@ namespace PRITATO.LingDaoRiCheng.Render.LingDaoRiCheng
 	public abstract class CWebList
 	{
 		private const int PAGESIZE=10;
-		protected HttpContext objContext;
 		protected string strFuWuQiBiaoShi="";
 		private string strTableName="";
 		private string[] arrColumns;
@@ -35,7 +34,6 @@ namespace PRITATO.LingDaoRiCheng.Render.LingDaoRiCheng
 
 		protected CWebList(HttpContext Context,string FuWuQiBiaoShi,string TableName,string[] Columns,string[] Titles,string EditPage)
 		{
-			objContext=Context;
 			strFuWuQiBiaoShi=FuWuQiBiaoShi;
 			strTableName=TableName;
 			arrColumns=Columns;
