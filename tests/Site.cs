@@ -32,7 +32,7 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			}
 			if (!blnBuilt)
 			{
-				Run("dotnet","build "+Path.Combine(strRoot,"src","LingDaoRiCheng.csproj"));
+				Run("dotnet","build",Path.Combine(strRoot,"src","LingDaoRiCheng.csproj"));
 				blnBuilt=true;
 			}
 			strWeb=Directory.CreateTempSubdirectory("LingDaoRiCheng").FullName;
@@ -67,9 +67,12 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			}
 		}
 
-		private static void Run(string strFile,string strArguments)
+		/// <summary>
+		/// 运行命令并等它成功结束
+		/// </summary>
+		private static void Run(string strFile,params string[] arrArguments)
 		{
-			Process objProcess=Process.Start(new ProcessStartInfo(strFile,strArguments));
+			Process objProcess=Process.Start(new ProcessStartInfo(strFile,arrArguments));
 			objProcess.WaitForExit();
 			Assert.Equal(0,objProcess.ExitCode);
 		}
@@ -79,12 +82,7 @@ namespace PRITATO.LingDaoRiCheng.Tests
 		/// </summary>
 		public void Sql(string strSql)
 		{
-			ProcessStartInfo objStart=new ProcessStartInfo("sqlite3");
-			objStart.ArgumentList.Add(Path.Combine(strWeb,"App_Data","LingDaoRiCheng.db"));
-			objStart.ArgumentList.Add(strSql);
-			Process objProcess=Process.Start(objStart);
-			objProcess.WaitForExit();
-			Assert.Equal(0,objProcess.ExitCode);
+			Run("sqlite3",Path.Combine(strWeb,"App_Data","LingDaoRiCheng.db"),strSql);
 		}
 
 		/// <summary>
