@@ -136,6 +136,15 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			strDelHangBiaoShis=GetRequestValue("hidDelHangBiaoShis");
 			if (strDelHangBiaoShis!="")
 			{
+				//与列表相同，只能删除本人的日程
+				foreach (string strDelHangBiaoShi in strDelHangBiaoShis.Split(','))
+				{
+					long lngDelHangBiaoShi;
+					if (long.TryParse(strDelHangBiaoShi.Trim(),out lngDelHangBiaoShi) && objLDRC_JiChuXinXi.OpenData(lngDelHangBiaoShi)=="" && objLDRC_JiChuXinXi.RenYuanBiaoShi.ToString()!=strUserBiaoShi && objLDRC_JiChuXinXi.SheZhiRenBiaoShi.ToString()!=strUserBiaoShi)
+					{
+						return "只能删除本人的日程！";
+					}
+				}
 				strErrInfo=objLDRC_JiChuXinXi.DeleteDatas(strDelHangBiaoShis);
 			}
 			return strErrInfo;

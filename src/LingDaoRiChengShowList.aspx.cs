@@ -187,11 +187,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     {
                         if (rows[i]["BiaoShi"].ToString() == DeptBiaoShi)
                         {
-                            this.strDeptHtml = this.strDeptHtml + "<option value=" + rows[i]["BiaoShi"].ToString() + " selected>" + rows[i]["MingCheng"].ToString() + "</option>";
+                            this.strDeptHtml = this.strDeptHtml + "<option value=" + rows[i]["BiaoShi"].ToString() + " selected>" + HttpUtility.HtmlEncode(rows[i]["MingCheng"].ToString()) + "</option>";
                         }
                         else
                         {
-                            this.strDeptHtml = this.strDeptHtml + "<option value=" + rows[i]["BiaoShi"].ToString() + " >" + rows[i]["MingCheng"].ToString() + "</option>";
+                            this.strDeptHtml = this.strDeptHtml + "<option value=" + rows[i]["BiaoShi"].ToString() + " >" + HttpUtility.HtmlEncode(rows[i]["MingCheng"].ToString()) + "</option>";
                         }
                         if (DeptBiaoShi == "-1")
                         {
@@ -237,11 +237,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     {
                         if (rows[i]["RenYuanBiaoShi"].ToString() == RenYuanBiaoShi)
                         {
-                            this.strRenYuanHtml = this.strRenYuanHtml + "<option value=" + rows[i]["RenYuanBiaoShi"].ToString() + " selected>" + rows[i]["MingCheng"].ToString() + "</option>";
+                            this.strRenYuanHtml = this.strRenYuanHtml + "<option value=" + rows[i]["RenYuanBiaoShi"].ToString() + " selected>" + HttpUtility.HtmlEncode(rows[i]["MingCheng"].ToString()) + "</option>";
                         }
                         else
                         {
-                            this.strRenYuanHtml = this.strRenYuanHtml + "<option value=" + rows[i]["RenYuanBiaoShi"].ToString() + " >" + rows[i]["MingCheng"].ToString() + "</option>";
+                            this.strRenYuanHtml = this.strRenYuanHtml + "<option value=" + rows[i]["RenYuanBiaoShi"].ToString() + " >" + HttpUtility.HtmlEncode(rows[i]["MingCheng"].ToString()) + "</option>";
                         }
                         if (RenYuanBiaoShi == "-1")
                         {

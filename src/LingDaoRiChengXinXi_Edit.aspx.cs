@@ -63,15 +63,15 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 case "save":
                     if (strHangBiaoShi != null && strHangBiaoShi != "")
                     {
-                        DeleteData(strHangBiaoShi);
+                        strResult = DeleteData(strHangBiaoShi);
                     }
-                    if (strRenYuanBiaoShis != null && strRenYuanBiaoShis != "")
+                    if (strResult == "" && strRenYuanBiaoShis != null && strRenYuanBiaoShis != "")
                     {
                         arrLingDao = null;
                         arrLingDao = strRenYuanBiaoShis.Split(',');
                         for (int index = 0; index < arrLingDao.Length; index++)
                         {
-                            SaveData(arrLingDao[index]);
+                            strResult = strResult + SaveData(arrLingDao[index]);
                         }
                     }
                     strCommandResult = "1";
@@ -197,7 +197,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     {
                         Int64 i64RiChengBiaoShi = riChengXinXi.HangBiaoShi;
                         CLDRC_RiChengChaKanShouQuan riChengChaKanShouQuan = new CLDRC_RiChengChaKanShouQuan(strCurFuWuQiBiaoShi);
-                        riChengChaKanShouQuan.DeleteDataByRiChengBiaoShi(i64RiChengBiaoShi.ToString());
+                        strResult = riChengChaKanShouQuan.DeleteDataByRiChengBiaoShi(i64RiChengBiaoShi.ToString());
                         string[] chaKangRenYuan = strHidChaKang.Split(',');
                         for (int i = 0; i < chaKangRenYuan.Length; i++)
                         {
@@ -210,7 +210,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                             riChengChaKanShouQuan.SheZhiShiJian = DateTime.Now.ToString();
 
                             riChengChaKanShouQuan.CiXu = i + 1;
-                            riChengChaKanShouQuan.SaveData();
+                            strResult = strResult + riChengChaKanShouQuan.SaveData();
                         }
                         riChengChaKanShouQuan = null;
                     }
@@ -232,6 +232,8 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 long hangBiaoShi;
                 if (!long.TryParse(asHangBiaoShi, out hangBiaoShi))
                     return "";
+                if (riChengXinXi.OpenData(hangBiaoShi) == "" && riChengXinXi.RenYuanBiaoShi.ToString() != strUserBiaoShi && riChengXinXi.SheZhiRenBiaoShi.ToString() != strUserBiaoShi)
+                    return "只能删除本人的日程！";
                 strResult = riChengXinXi.DeleteData(hangBiaoShi.ToString());
             }
             return strResult;
@@ -293,7 +295,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             strWhereClause = " LingDaoLeiXing=1 and JiLuLeiXing=0";
 
             string strRenGuanXiBiaoShis = "";
-            GetUserJueSe(UserBiaoShi, strLingDaoLeiXing, strCurFuWuQiBiaoShi); //根据用户权限取得日程想看的权限
+            //根据用户权限取得日程想看的权限：用户在各部门的角色行所属的部门
+            foreach (DataRow rowJueSe in new CLDRC_QuanXianJueSes(strCurFuWuQiBiaoShi).GetDataSet("RenYuanBiaoShi=" + Convert.ToInt64(UserBiaoShi) + " and LingDaoLeiXing=1").Tables[0].Rows)
+            {
+                strRenGuanXiBiaoShis = strRenGuanXiBiaoShis + (strRenGuanXiBiaoShis == "" ? "" : ",") + rowJueSe["SuoShuQuanXianBiaoShi"].ToString();
+            }
 
             if (strRenGuanXiBiaoShis != "")
             {
@@ -313,11 +319,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
                     if (rowCol[index]["BiaoShi"].ToString() == BiaoShi)
                     {
-                        strValue = strValue + "<option value=" + rowCol[index]["BiaoShi"].ToString() + " selected>" + rowCol[index]["MingCheng"].ToString() + "</option>";
+                        strValue = strValue + "<option value=" + rowCol[index]["BiaoShi"].ToString() + " selected>" + System.Web.HttpUtility.HtmlEncode(rowCol[index]["MingCheng"].ToString()) + "</option>";
                     }
                     else
                     {
-                        strValue = strValue + "<option value=" + rowCol[index]["BiaoShi"].ToString() + ">" + rowCol[index]["MingCheng"].ToString() + "</option>";
+                        strValue = strValue + "<option value=" + rowCol[index]["BiaoShi"].ToString() + ">" + System.Web.HttpUtility.HtmlEncode(rowCol[index]["MingCheng"].ToString()) + "</option>";
                     }
 
 

@@ -10,10 +10,12 @@ namespace PRITATO.LingDaoRiCheng.Tests
 	public class RiChengTests : IClassFixture<Site>
 	{
 		private const string PATH="/PRITATOLingDaoRiCheng/";
+		private Site objSite;
 		private Client objClient;
 
 		public RiChengTests(Site Site)
 		{
+			objSite=Site;
 			Site.Sql("insert or ignore into DW_JiGouFenLei (BiaoShi,MingCheng,LeiXing) values (201,'王五',2),(202,'赵六',2),(301,'钱七',2),(302,'孙八',2)");
 			objClient=Site.SignIn("100","张三");
 		}
@@ -58,6 +60,12 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			Assert.Single(Regex.Matches(strHtml,">周会<"));
 			string strNew=Client.RowBiaoShi(strHtml,"周例会");
 			Assert.NotEqual(strHangBiaoShi,strNew);
+
+			Client objOther=objSite.SignIn("101","李四");
+			Assert.Contains("错误",objOther.Post(PATH+"LingDaoRiChengManagerList.aspx?LingDaoLeiXing=0","CommandType","delete","hidDelHangBiaoShis",strNew));
+			Assert.Contains("错误",objOther.Post(PATH+"LingDaoRiChengXinXi_Edit.aspx","CommandType","delete","HangBiaoShi",strNew,"LingDaoLeiXing","0"));
+			Assert.Contains(">周例会<",ManagerList("txtBiaoTi","周"));
+			Assert.Contains("错误",objClient.Post(PATH+"LingDaoRiChengXinXi_Edit.aspx","CommandType","save","LingDaoLeiXing","0","txtRenYuanBiaoShi","201","txtNeiRong","次序会","txtCiXu","一","ZhuangTai","0","selDept","-1"));
 
 			Assert.Contains("删除成功",objClient.Post(PATH+"LingDaoRiChengXinXi_Edit.aspx","CommandType","delete","HangBiaoShi",strNew,"LingDaoLeiXing","0"));
 			Assert.DoesNotContain("周例会",ManagerList("txtBiaoTi","周"));
@@ -111,14 +119,20 @@ namespace PRITATO.LingDaoRiCheng.Tests
 		public void DepartmentWeekViewShowsTheUsersDepartments()
 		{
 			string strRoles=PATH+"LingDaoRiChengQuanXianJueSe_List.aspx?LingDaoLeiXing=1&RiChengJiLuLeiXing=";
-			string strHtml=objClient.Post(strRoles+"0","CommandType","add","AddValue","10:综合部,11:财务部");
+			string strHtml=objClient.Post(strRoles+"0","CommandType","add","AddValue","10:综合部,11:财务部,12:研发<一>部");
 			string strDept=Client.RowBiaoShi(strHtml,"综合部");
 			objClient.Post(strRoles+"1&QuanXianShouShuBiaoShi="+strDept,"CommandType","add","AddValue","100:张三");
+			objClient.Post(strRoles+"1&QuanXianShouShuBiaoShi="+Client.RowBiaoShi(strHtml,"研发&lt;一&gt;部"),"CommandType","add","AddValue","100:张三");
 			Save("1","201","2027-04-13 14:00","2027-04-13 15:00","部门会","1",strDept);
 
 			strHtml=objClient.Post(PATH+"LingDaoRiChengShowList.aspx?LingDaoLeiXing=1","hidCurSunDay","2027-04-11");
 			Assert.Contains("14:00 部门会",WeekCells(strHtml,"综合部")[2]);
 			Assert.DoesNotContain("财务部",strHtml);
+			Assert.Contains(">研发&lt;一&gt;部</option>",strHtml);
+
+			string strEdit=objClient.Get(PATH+"LingDaoRiChengXinXi_Edit.aspx?LingDaoLeiXing=1");
+			Assert.Contains(">综合部</option>",strEdit);
+			Assert.DoesNotContain("财务部",strEdit);
 		}
 	}
 }

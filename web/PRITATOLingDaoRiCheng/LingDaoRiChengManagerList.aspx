@@ -3,6 +3,7 @@
 <head><meta charset="utf-8"><title>我的日程</title></head>
 <body>
 <h3><%=ConvertToHTML(strNav)%>：我的日程</h3>
+<% if (strCommandResult!="") { %><p>错误：<%=ConvertToHTML(strCommandResult)%></p><% } %>
 <form method="post">
 开始 <input name="txtFindStarTime" value="<%=ConvertToHTML(strStarTime)%>">
 结束 <input name="txtFindEndTime" value="<%=ConvertToHTML(strEndTime)%>">
