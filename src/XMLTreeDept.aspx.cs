@@ -105,19 +105,19 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 {
                     XmlElement objChildNode = objXmlDocument.CreateElement("node");
                     objChildNode.SetAttribute("text", "领导");
-                    attributeValue = this.GetChildValue("1", rowTree["BiaoShi"].ToString());
+                    attributeValue = this.GetChildValue("1", rowTree["BiaoShi"].ToString(), rowTree["LingDaoLeiXing"].ToString());
                     objChildNode.SetAttribute("method", "on_click(" + attributeValue + ")");
                     objNode.AppendChild(objChildNode);
 
                     XmlElement objChildNode2 = objXmlDocument.CreateElement("node");
                     objChildNode2.SetAttribute("text", "值班（人员）");
-                    attributeValue = this.GetChildValue("2", rowTree["BiaoShi"].ToString());
+                    attributeValue = this.GetChildValue("2", rowTree["BiaoShi"].ToString(), rowTree["LingDaoLeiXing"].ToString());
                     objChildNode2.SetAttribute("method", "on_click(" + attributeValue + ")");
                     objNode.AppendChild(objChildNode2);
 
                     XmlElement objChildNode3 = objXmlDocument.CreateElement("node");
                     objChildNode3.SetAttribute("text", "秘书");
-                    attributeValue = this.GetChildValue("3", rowTree["BiaoShi"].ToString());
+                    attributeValue = this.GetChildValue("3", rowTree["BiaoShi"].ToString(), rowTree["LingDaoLeiXing"].ToString());
                     objChildNode3.SetAttribute("method", "on_click(" + attributeValue + ")");
                      objNode.AppendChild(objChildNode3);
                 }
@@ -152,11 +152,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             return attributeValue;
         }
 
-        private string GetChildValue(string RiChengJiLuLeiXing, string BiaoShi)
+        private string GetChildValue(string RiChengJiLuLeiXing, string BiaoShi, string LingDaoLeiXing)
         {
             string strValue = "";
-            string strURL = "/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?FuWuQiBiaoShi=" + strFuWuQiBiaoShi;
-            strURL = strURL + "&QuanXianShouShuBiaoShi=" + BiaoShi + "&LingDaoLeiXing=1&RiChengJiLuLeiXing=" + RiChengJiLuLeiXing;
+            string strURL = "/PRITATOLingDaoRiCheng/LingDaoRiChengQuanXianJueSe_List.aspx?FuWuQiBiaoShi=" + Server.UrlEncode(strFuWuQiBiaoShi);
+            strURL = strURL + "&QuanXianShouShuBiaoShi=" + BiaoShi + "&LingDaoLeiXing=" + LingDaoLeiXing + "&RiChengJiLuLeiXing=" + RiChengJiLuLeiXing;
             strValue = "'1','" + strURL + "','','','1'";
 
             return strValue;

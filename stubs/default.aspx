@@ -44,7 +44,7 @@ objRequest.onload=function()
 	var strHtml="";
 	for (var i=0;i<arrDept.length;i++)
 	{
-		strHtml+="<div>"+arrDept[i].getAttribute("text");
+		strHtml+="<div>"+arrDept[i].getAttribute("text").replace(/&/g,"&amp;").replace(/</g,"&lt;");
 		for (var j=0;j<arrDept[i].childNodes.length;j++)
 		{
 			var objChild=arrDept[i].childNodes[j];

@@ -44,6 +44,9 @@ namespace PRITATO.LingDaoRiCheng.Tests
 			XElement objDept=objTree.Elements("node").Single(x => (string)x.Attribute("text")=="综合部");
 			Assert.Equal(new string[]{"领导","值班（人员）","秘书"},objDept.Elements("node").Select(x => (string)x.Attribute("text")).ToArray());
 			Assert.Contains("LingDaoRiChengQuanXianJueSe_List.aspx?FuWuQiBiaoShi=&QuanXianShouShuBiaoShi="+strDept+"&LingDaoLeiXing=1&RiChengJiLuLeiXing=1",(string)objDept.Elements("node").First().Attribute("method"));
+			objClient.Post(LIST+"?LingDaoLeiXing=2&RiChengJiLuLeiXing=0","CommandType","add","AddValue","12:办公室");
+			objTree=XDocument.Parse(objClient.Get("/PRITATOLingDaoRiCheng/XMLTreeDept.aspx?LingDaoLeiXing=2")).Root;
+			Assert.Contains("&LingDaoLeiXing=2&",(string)objTree.Element("node").Element("node").Attribute("method"));
 
 			string strPicker=objClient.Get("/PRITATOLingDaoRiCheng/SelLingDao.aspx?LingDaoLeiXing=1&DWBiaoShi="+strDept);
 			Assert.Equal(new string[]{"201:王五","202:赵六"},Regex.Matches(strPicker,"type=\"checkbox\" name=\"TreeViewInfo\" value=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray());
