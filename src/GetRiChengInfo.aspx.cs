@@ -24,9 +24,8 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			strHangBiaoShi=GetRequestValue("HangBiaoShi");
 			CLDRC_RiChengXinXi objRiChengXinXi=new CLDRC_RiChengXinXi(strFuWuQiBiaoShi);
 			Manager.Base.CDBBase objCommanManager=new Manager.Base.CDBBase(strFuWuQiBiaoShi);
-			if (strHangBiaoShi!=null && strHangBiaoShi!="")
+			if (strHangBiaoShi!=null && strHangBiaoShi!="" && objRiChengXinXi.OpenData(Convert.ToInt64(strHangBiaoShi))=="")
 			{
-				objRiChengXinXi.OpenData(Convert.ToInt64(strHangBiaoShi));
 				strXianXiNeiRong=strXianXiNeiRong+"<b>姓名：</b>"+HttpUtility.HtmlEncode(Convert.ToString(objCommanManager.GetRenYuanMingCheng(objRiChengXinXi.RenYuanBiaoShi.ToString(),2,false)))+"<br>";
 				strXianXiNeiRong=strXianXiNeiRong+"<b>内容</b>："+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.RiChengZhuTi))+"<br>";
 				strXianXiNeiRong=strXianXiNeiRong+"<b>时间描述</b>："+"从"+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.KaiShiShiJian))+"至"+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.JieShiShiJian))+"<br>";

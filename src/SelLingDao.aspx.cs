@@ -37,7 +37,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 		{
 			try
 			{
-				SetDeptYiJiFenLei(TreeViewInfo);
+				string strErrInfo=SetDeptYiJiFenLei(TreeViewInfo);
+				if (strErrInfo!="")
+				{
+					Response.Write(strErrInfo);
+				}
 			}
 			catch(Exception)
 			{

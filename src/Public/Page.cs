@@ -560,7 +560,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 			{
 				for (int intLDRC=0;intLDRC<dstTemp.Tables[0].Rows.Count;intLDRC++)
 				{
-					strReturn=dstTemp.Tables[0].Rows[intLDRC]["ZuBiaoShi"].ToString()+",";
+					strReturn=strReturn+dstTemp.Tables[0].Rows[intLDRC]["ZuBiaoShi"].ToString()+",";
 				}
 				strReturn=strReturn.Substring(0,strReturn.Length-1);
 			}
