@@ -36,13 +36,13 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private string DeleteData(string asHangBiaoShi)
         {
-            string str = "";
-            CLDRC_LingDaoLeiXingMiaoShuXinXi xi = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
+            string strErrInfo = "";
+            CLDRC_LingDaoLeiXingMiaoShuXinXi objLDRC_LingDaoLeiXing = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
             if (asHangBiaoShi != "")
             {
-                str = xi.DeleteData(asHangBiaoShi);
+                strErrInfo = objLDRC_LingDaoLeiXing.DeleteData(asHangBiaoShi);
             }
-            return str;
+            return strErrInfo;
         }
 
         public void GetRequestData()
@@ -55,27 +55,27 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private string OpenData()
         {
-            string str = "";
+            string strErrInfo = "";
             try
             {
-                CLDRC_LingDaoLeiXingMiaoShuXinXi xi = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
+                CLDRC_LingDaoLeiXingMiaoShuXinXi objLDRC_LingDaoLeiXing = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
                 if (this.strHangBiaoShi != "")
                 {
-                    str = xi.OpenData(Convert.ToInt64(this.strHangBiaoShi));
-                    if (str == "")
+                    strErrInfo = objLDRC_LingDaoLeiXing.OpenData(Convert.ToInt64(this.strHangBiaoShi));
+                    if (strErrInfo == "")
                     {
-                        this.strHangBiaoShi = xi.HangBiaoShi.ToString();
-                        this.strLeiXingDaiMa = xi.LingDaoLeiXing.ToString();
-                        this.strMiaoShu = xi.MiaoShu.ToString();
-                        this.strCiXu = xi.CiXu.ToString();
+                        this.strHangBiaoShi = objLDRC_LingDaoLeiXing.HangBiaoShi.ToString();
+                        this.strLeiXingDaiMa = objLDRC_LingDaoLeiXing.LingDaoLeiXing.ToString();
+                        this.strMiaoShu = objLDRC_LingDaoLeiXing.MiaoShu;
+                        this.strCiXu = objLDRC_LingDaoLeiXing.CiXu.ToString();
                     }
                 }
             }
             catch (Exception exception)
             {
-                str = exception.Message.ToString();
+                strErrInfo = exception.Message;
             }
-            return str;
+            return strErrInfo;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -87,70 +87,70 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             }
             this.strCommandType = this.GetRequestValue("CommandType");
             this.GetRequestData();
-            string sMessage = "";
-            string str2 = this.strCommandType.ToLower();
-            if (str2 == "save")
+            string strErrInfo = "";
+            string strCommand = this.strCommandType.ToLower();
+            if (strCommand == "save")
             {
-                sMessage = this.SaveData();
+                strErrInfo = this.SaveData();
                 this.strCommandResult = "1";
             }
-            else if (str2 == "delete")
+            else if (strCommand == "delete")
             {
-                sMessage = this.DeleteData(this.strHangBiaoShi);
+                strErrInfo = this.DeleteData(this.strHangBiaoShi);
                 this.strCommandResult = "2";
             }
             else
             {
-                sMessage = this.OpenData();
+                strErrInfo = this.OpenData();
             }
             this.strCommandType = "";
-            if (sMessage != "")
+            if (strErrInfo != "")
             {
-                Response.Write("错误:" + sMessage);
+                Response.Write("错误:" + strErrInfo);
                 this.strCommandResult = "0";
             }
         }
 
         private string SaveData()
         {
-            string str = "";
+            string strErrInfo = "";
             try
             {
-                CLDRC_LingDaoLeiXingMiaoShuXinXi xi = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
+                CLDRC_LingDaoLeiXingMiaoShuXinXi objLDRC_LingDaoLeiXing = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
                 if (this.strHangBiaoShi != "")
                 {
-                    str = xi.OpenData(Convert.ToInt64(this.strHangBiaoShi));
+                    strErrInfo = objLDRC_LingDaoLeiXing.OpenData(Convert.ToInt64(this.strHangBiaoShi));
                 }
                 else
                 {
-                    str = xi.NewData();
+                    strErrInfo = objLDRC_LingDaoLeiXing.NewData();
                 }
-                if (str == "")
+                if (strErrInfo == "")
                 {
                     if (this.strHangBiaoShi != "")
                     {
-                        xi.HangBiaoShi = Convert.ToInt64(this.strHangBiaoShi);
+                        objLDRC_LingDaoLeiXing.HangBiaoShi = Convert.ToInt64(this.strHangBiaoShi);
                     }
                     if (this.strLeiXingDaiMa != "")
                     {
-                        xi.LingDaoLeiXing = Convert.ToInt64(this.strLeiXingDaiMa);
+                        objLDRC_LingDaoLeiXing.LingDaoLeiXing = Convert.ToInt64(this.strLeiXingDaiMa);
                     }
                     if (this.strMiaoShu != "")
                     {
-                        xi.MiaoShu = this.strMiaoShu.ToString();
+                        objLDRC_LingDaoLeiXing.MiaoShu = this.strMiaoShu;
                     }
                     if (this.strCiXu != "")
                     {
-                        xi.CiXu = Convert.ToInt16(this.strCiXu);
+                        objLDRC_LingDaoLeiXing.CiXu = Convert.ToInt16(this.strCiXu);
                     }
-                    str = xi.SaveData();
+                    strErrInfo = objLDRC_LingDaoLeiXing.SaveData();
                 }
             }
             catch (Exception exception)
             {
-                str = exception.Message.ToString();
+                strErrInfo = exception.Message;
             }
-            return str;
+            return strErrInfo;
         }
     }
 }

@@ -44,14 +44,14 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private string DeleteRecords()
         {
-            string str = "";
-            CLDRC_LingDaoLeiXingMiaoShuXinXi xi = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
+            string strErrInfo = "";
+            CLDRC_LingDaoLeiXingMiaoShuXinXi objLDRC_LingDaoLeiXing = new CLDRC_LingDaoLeiXingMiaoShuXinXi(this.strCurFuWuQiBiaoShi);
             this.strDelHangBiaoShis = this.GetRequestValue("hidDelHangBiaoShis");
             if (this.strDelHangBiaoShis != "")
             {
-                str = xi.DeleteDatas(this.strDelHangBiaoShis);
+                strErrInfo = objLDRC_LingDaoLeiXing.DeleteDatas(this.strDelHangBiaoShis);
             }
-            return str;
+            return strErrInfo;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -74,38 +74,38 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private void ShowWebList()
         {
-            CLingDaoLeiXingList list = new CLingDaoLeiXingList(this.Context, this.strCurFuWuQiBiaoShi);
+            CLingDaoLeiXingList objLingDaoLeiXingList = new CLingDaoLeiXingList(this.Context, this.strCurFuWuQiBiaoShi);
             if ((Request.Form.Get("curpage") != null) && (Request.Form.Get("curpage") != ""))
             {
                 this.intCurPage = Convert.ToInt32(Request.Form.Get("curpage"));
             }
             if ((Request.Form.Get("ordercolumn") != null) && (Request.Form.Get("ordercolumn") != ""))
             {
-                this.strOrderColumn = Request.Form.Get("ordercolumn").ToString();
+                this.strOrderColumn = Request.Form.Get("ordercolumn");
             }
             if ((Request.Form.Get("ordertype") != null) && (Request.Form.Get("ordertype") != ""))
             {
-                this.strOrderType = Request.Form.Get("ordertype").ToString();
+                this.strOrderType = Request.Form.Get("ordertype");
             }
             if ((this.strOrderColumn != "") && (this.strOrderType != "")
                 && Regex.IsMatch(this.strOrderColumn, @"^[\w\.\[\]]+$")
                 && Regex.IsMatch(this.strOrderType, @"^\s*(?i:asc|desc)\s*$"))
             {
-                list.ComListData.OrderbySQL = " order by " + this.strOrderColumn + " " + this.strOrderType;
+                objLingDaoLeiXingList.ComListData.OrderbySQL = " order by " + this.strOrderColumn + " " + this.strOrderType;
             }
-            list.ComListData.CurPage = this.intCurPage;
-            string sInfo = list.PrintWebList(ref this.strHtmlInfo);
-            list.GetMoreInfo(ref this.strMoreInfo);
-            if (sInfo != "")
+            objLingDaoLeiXingList.ComListData.CurPage = this.intCurPage;
+            string strErrInfo = objLingDaoLeiXingList.PrintWebList(ref this.strHtmlInfo);
+            objLingDaoLeiXingList.GetMoreInfo(ref this.strMoreInfo);
+            if (strErrInfo != "")
             {
-                Response.Write(sInfo);
+                Response.Write(strErrInfo);
             }
             if (this.strMoreInfo == "")
             {
                 this.strMoreInfo = "当前没有记录！";
             }
-            this.intPageCount = list.ComListData.PageCount;
-            list = null;
+            this.intPageCount = objLingDaoLeiXingList.ComListData.PageCount;
+            objLingDaoLeiXingList = null;
         }
 
     }
