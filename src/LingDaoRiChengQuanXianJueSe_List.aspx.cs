@@ -56,57 +56,54 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private string AddRecords()
         {
-            string str = "";
-            CLDRC_QuanXianJueSe se = new CLDRC_QuanXianJueSe(this.strCurFuWuQiBiaoShi);
-            CLDRC_QuanXianJueSes ses = new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi);
+            string strErrInfo = "";
+            CLDRC_QuanXianJueSe objLDRC_QuanXianJueSe = new CLDRC_QuanXianJueSe(this.strCurFuWuQiBiaoShi);
             try
             {
-                ArrayList list = new ArrayList();
-                ArrayList list2 = new ArrayList();
-                string[] strArray = this.strGetValue.Split(new char[] { ',' });
-                string str3 = "";
-                if (strArray.Length > 0)
+                ArrayList arrRenYuanBiaoShi = new ArrayList();
+                ArrayList arrMingCheng = new ArrayList();
+                string[] arrAddValue = this.strGetValue.Split(',');
+                if (arrAddValue.Length > 0)
                 {
-                    for (int i = 0; i < strArray.Length; i++)
+                    for (int i = 0; i < arrAddValue.Length; i++)
                     {
-                        str3 = strArray[i].Split(new char[] { ':' })[0];
-                        list.Add(str3);
-                        list2.Add(strArray[i].Split(new char[] { ':' })[1]);
+                        arrRenYuanBiaoShi.Add(arrAddValue[i].Split(':')[0]);
+                        arrMingCheng.Add(arrAddValue[i].Split(':')[1]);
                     }
                 }
-                if (list.Count > 0)
+                if (arrRenYuanBiaoShi.Count > 0)
                 {
-                    for (int j = 0; j < list.Count; j++)
+                    for (int j = 0; j < arrRenYuanBiaoShi.Count; j++)
                     {
-                        se.NewData();
-                        se.JiLuLeiXing = Convert.ToInt64(this.strJiLuLeiXing);
-                        se.LingDaoLeiXing = Convert.ToInt64(this.strLingDaoLeiXing);
-                        se.RenYuanBiaoShi = Convert.ToInt64(list[j]);
-                        se.SuoShuQuanXianBiaoShi = Convert.ToInt64(this.strQuanXianShouShuBiaoShi);
-                        se.MingCheng = list2[j].ToString();
-                        se.CiXu = j + 1;
-                        se.SaveData();
+                        objLDRC_QuanXianJueSe.NewData();
+                        objLDRC_QuanXianJueSe.JiLuLeiXing = Convert.ToInt64(this.strJiLuLeiXing);
+                        objLDRC_QuanXianJueSe.LingDaoLeiXing = Convert.ToInt64(this.strLingDaoLeiXing);
+                        objLDRC_QuanXianJueSe.RenYuanBiaoShi = Convert.ToInt64(arrRenYuanBiaoShi[j]);
+                        objLDRC_QuanXianJueSe.SuoShuQuanXianBiaoShi = Convert.ToInt64(this.strQuanXianShouShuBiaoShi);
+                        objLDRC_QuanXianJueSe.MingCheng = arrMingCheng[j].ToString();
+                        objLDRC_QuanXianJueSe.CiXu = j + 1;
+                        objLDRC_QuanXianJueSe.SaveData();
                     }
                 }
-                str = "";
+                strErrInfo = "";
             }
             catch (Exception exception)
             {
-                str = exception.Message.ToString();
+                strErrInfo = exception.Message;
             }
-            return str;
+            return strErrInfo;
         }
 
         private string DeleteRecords()
         {
-            string str = "";
-            CLDRC_QuanXianJueSe se = new CLDRC_QuanXianJueSe(this.strCurFuWuQiBiaoShi);
+            string strErrInfo = "";
+            CLDRC_QuanXianJueSe objLDRC_QuanXianJueSe = new CLDRC_QuanXianJueSe(this.strCurFuWuQiBiaoShi);
             this.strDelHangBiaoShis = this.GetRequestValue("hidDelHangBiaoShis");
             if (this.strDelHangBiaoShis != "")
             {
-                str = se.DeleteDatas(this.strDelHangBiaoShis);
+                strErrInfo = objLDRC_QuanXianJueSe.DeleteDatas(this.strDelHangBiaoShis);
             }
-            return str;
+            return strErrInfo;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -138,12 +135,12 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             {
                 this.strQuanXianShouShuBiaoShi = "-1";
             }
-            string str = this.strCommandType.ToLower();
-            if (str == "delete")
+            string strCommand = this.strCommandType.ToLower();
+            if (strCommand == "delete")
             {
                 this.strCommandResult = this.DeleteRecords();
             }
-            else if (str == "add")
+            else if (strCommand == "add")
             {
                 if ((this.strGetValue != null) && (this.strGetValue != ""))
                 {
@@ -156,26 +153,26 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
         private void ShowWebList()
         {
-            string str;
-            LingDaoRiChengQuanXianJueSeList list = new LingDaoRiChengQuanXianJueSeList(this.Context, this.strCurFuWuQiBiaoShi);
-            list.ComListData.WhereSQL = list.ComListData.WhereSQL + " Where 1=1";
+            string strErrInfo;
+            LingDaoRiChengQuanXianJueSeList objQuanXianJueSeList = new LingDaoRiChengQuanXianJueSeList(this.Context, this.strCurFuWuQiBiaoShi);
+            objQuanXianJueSeList.ComListData.WhereSQL = objQuanXianJueSeList.ComListData.WhereSQL + " Where 1=1";
             if ((Request.Form.Get("curpage") != null) && (Request.Form.Get("curpage") != ""))
             {
                 this.intCurPage = Convert.ToInt32(Request.Form.Get("curpage"));
             }
             if ((Request.Form.Get("ordercolumn") != null) && (Request.Form.Get("ordercolumn") != ""))
             {
-                this.strOrderColumn = Request.Form.Get("ordercolumn").ToString();
+                this.strOrderColumn = Request.Form.Get("ordercolumn");
             }
             if ((Request.Form.Get("ordertype") != null) && (Request.Form.Get("ordertype") != ""))
             {
-                this.strOrderType = Request.Form.Get("ordertype").ToString();
+                this.strOrderType = Request.Form.Get("ordertype");
             }
             if ((this.strOrderColumn != "") && (this.strOrderType != "")
                 && Regex.IsMatch(this.strOrderColumn, @"^[\w\.\[\]]+$")
                 && Regex.IsMatch(this.strOrderType, @"^\s*(?i:asc|desc)\s*$"))
             {
-                list.ComListData.OrderbySQL = " order by " + this.strOrderColumn + " " + this.strOrderType;
+                objQuanXianJueSeList.ComListData.OrderbySQL = " order by " + this.strOrderColumn + " " + this.strOrderType;
             }
             if ((((this.strJiLuLeiXing != null) && (this.strJiLuLeiXing != "")) && (this.strLingDaoLeiXing != null)) && (this.strLingDaoLeiXing != ""))
             {
@@ -183,11 +180,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 long lngLingDaoLeiXing;
                 if (long.TryParse(this.strJiLuLeiXing, out lngJiLuLeiXing) && long.TryParse(this.strLingDaoLeiXing, out lngLingDaoLeiXing))
                 {
-                    list.ComListData.WhereSQL += " and  JiLuLeiXing=" + lngJiLuLeiXing + " and LingDaoLeiXing=" + lngLingDaoLeiXing;
+                    objQuanXianJueSeList.ComListData.WhereSQL += " and  JiLuLeiXing=" + lngJiLuLeiXing + " and LingDaoLeiXing=" + lngLingDaoLeiXing;
                 }
                 else
                 {
-                    list.ComListData.WhereSQL += " and 1=2";
+                    objQuanXianJueSeList.ComListData.WhereSQL += " and 1=2";
                 }
             }
             if (this.strQuanXianShouShuBiaoShi != "-1")
@@ -195,26 +192,26 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 long lngQuanXianShouShuBiaoShi;
                 if (long.TryParse(this.strQuanXianShouShuBiaoShi, out lngQuanXianShouShuBiaoShi))
                 {
-                    list.ComListData.WhereSQL += " and  SuoShuQuanXianBiaoShi=" + lngQuanXianShouShuBiaoShi;
+                    objQuanXianJueSeList.ComListData.WhereSQL += " and  SuoShuQuanXianBiaoShi=" + lngQuanXianShouShuBiaoShi;
                 }
                 else
                 {
-                    list.ComListData.WhereSQL += " and 1=2";
+                    objQuanXianJueSeList.ComListData.WhereSQL += " and 1=2";
                 }
             }
-            list.ComListData.CurPage = this.intCurPage;
-            str = list.PrintWebList(ref this.strHtmlInfo);
-            list.GetMoreInfo(ref this.strMoreInfo);
-            if (str != "")
+            objQuanXianJueSeList.ComListData.CurPage = this.intCurPage;
+            strErrInfo = objQuanXianJueSeList.PrintWebList(ref this.strHtmlInfo);
+            objQuanXianJueSeList.GetMoreInfo(ref this.strMoreInfo);
+            if (strErrInfo != "")
             {
-                Response.Write(str);
+                Response.Write(strErrInfo);
             }
             if (this.strMoreInfo == "")
             {
                 this.strMoreInfo = "当前没有记录！";
             }
-            this.intPageCount = list.ComListData.PageCount;
-            list = null;
+            this.intPageCount = objQuanXianJueSeList.ComListData.PageCount;
+            objQuanXianJueSeList = null;
         }
     }
 }
