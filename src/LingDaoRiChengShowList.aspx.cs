@@ -5,7 +5,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
     using PRITATO.LingDaoRiCheng.Render.HuanYuan;
     using PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public;
     using System.Data;
-    using System.Text;
     using System.Web;
 
     public class LingDaoRiChengShowList : Page
@@ -57,8 +56,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
         public string strXianShiFangShi = "";
 
         public string sRet = "";
-
-        private StringBuilder sb = new StringBuilder();
 
         private void GetThisWeek(DateTime dtToday)
         {
@@ -158,7 +155,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
         {
             try
             {
-                string str = "";
+                string strErrInfo = "";
                 string asCols = "BiaoShi,RenYuanBiaoShi,MingCheng";
                 string asWhere = "LingDaoLeiXing=" + LingDaoLeiXing + " and JiLuLeiXing=0  ";
                 if ((RightDept != null) && (RightDept != ""))
@@ -169,11 +166,10 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 {
                     asWhere = asWhere + " and 1=2";
                 }
-                DataSet set = new DataSet();
-                set = new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi).GetDataSet(asCols, asWhere, "");
-                if ((set != null) && (set.Tables[0].Rows.Count > 0))
+                DataSet dstJueSe = new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi).GetDataSet(asCols, asWhere, "");
+                if ((dstJueSe != null) && (dstJueSe.Tables[0].Rows.Count > 0))
                 {
-                    DataRowCollection rows = set.Tables[0].Rows;
+                    DataRowCollection rows = dstJueSe.Tables[0].Rows;
                     if (DeptBiaoShi != "-1")
                     {
                         this.ArrDept = new string[1];
@@ -203,11 +199,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 {
                     this.ArrDept = new string[0];
                 }
-                return str;
+                return strErrInfo;
             }
             catch (Exception exception)
             {
-                this.sRet = exception.Message.ToString();
+                this.sRet = exception.Message;
                 return this.sRet;
             }
         }
@@ -216,14 +212,13 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
         {
             try
             {
-                string str = "";
+                string strErrInfo = "";
                 string asCols = "RenYuanBiaoShi,MingCheng";
                 string asWhere = "LingDaoLeiXing=" + LingDaoLeiXing + " and JiLuLeiXing=1";
-                DataSet set = new DataSet();
-                set = new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi).GetDataSet(asCols, asWhere, "");
-                if ((set != null) && (set.Tables[0].Rows.Count > 0))
+                DataSet dstJueSe = new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi).GetDataSet(asCols, asWhere, "");
+                if ((dstJueSe != null) && (dstJueSe.Tables[0].Rows.Count > 0))
                 {
-                    DataRowCollection rows = set.Tables[0].Rows;
+                    DataRowCollection rows = dstJueSe.Tables[0].Rows;
                     if (RenYuanBiaoShi != "-1")
                     {
                         this.ArrRenYuan = new string[1];
@@ -249,11 +244,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                         }
                     }
                 }
-                return str;
+                return strErrInfo;
             }
             catch (Exception exception)
             {
-                this.sRet = exception.Message.ToString();
+                this.sRet = exception.Message;
                 return this.sRet;
             }
         }
