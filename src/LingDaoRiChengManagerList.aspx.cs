@@ -74,49 +74,49 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 		}
 		private void ShowWebList()
 		{
-			CLingDaoRiChengXinXiList objLingDaoShiYouList=new CLingDaoRiChengXinXiList(this.Context,strCurFuWuQiBiaoShi);
-			objLingDaoShiYouList.ComListData.WhereSQL=objLingDaoShiYouList.ComListData.WhereSQL+" Where 1=1";
+			CLingDaoRiChengXinXiList objLingDaoRiChengXinXiList=new CLingDaoRiChengXinXiList(this.Context,strCurFuWuQiBiaoShi);
+			objLingDaoRiChengXinXiList.ComListData.WhereSQL=objLingDaoRiChengXinXiList.ComListData.WhereSQL+" Where 1=1";
 			strStarTime=GetRequestValue("txtFindStarTime");
 			strEndTime=GetRequestValue("txtFindEndTime");
 			if (strStarTime!=null && strStarTime!="" && strEndTime!=null && strEndTime!="")
 			{
 				string strSqlStarTime=strStarTime.Replace("'","''");
 				string strSqlEndTime=strEndTime.Replace("'","''");
-				objLingDaoShiYouList.ComListData.WhereSQL=objLingDaoShiYouList.ComListData.WhereSQL+" and ( (KaiShiShiJian>='"+strSqlStarTime+"' and JieShiShiJian<='"+strSqlEndTime+"') or ( KaiShiShiJian<='"+strSqlStarTime+"' and JieShiShiJian>='"+strSqlStarTime+"') or ( KaiShiShiJian<='"+strSqlEndTime+"' and JieShiShiJian>='"+strSqlEndTime+"'))";
+				objLingDaoRiChengXinXiList.ComListData.WhereSQL=objLingDaoRiChengXinXiList.ComListData.WhereSQL+" and ( (KaiShiShiJian>='"+strSqlStarTime+"' and JieShiShiJian<='"+strSqlEndTime+"') or ( KaiShiShiJian<='"+strSqlStarTime+"' and JieShiShiJian>='"+strSqlStarTime+"') or ( KaiShiShiJian<='"+strSqlEndTime+"' and JieShiShiJian>='"+strSqlEndTime+"'))";
 			}
 			strBiaoTi=GetRequestValue("txtBiaoTi");
 			if (strBiaoTi!=null && strBiaoTi!="")
 			{
-				objLingDaoShiYouList.ComListData.WhereSQL=objLingDaoShiYouList.ComListData.WhereSQL+" and RiChengZhuTi like '%"+strBiaoTi.Replace("'","''")+"%'";
+				objLingDaoRiChengXinXiList.ComListData.WhereSQL=objLingDaoRiChengXinXiList.ComListData.WhereSQL+" and RiChengZhuTi like '%"+strBiaoTi.Replace("'","''")+"%'";
 			}
 			if (Request.Form.Get("curpage")!=null && Request.Form.Get("curpage")!=""){
 				intCurPage=Convert.ToInt32(Request.Form.Get("curpage"));
 			}
 			if (Request.Form.Get("ordercolumn")!=null && Request.Form.Get("ordercolumn")!="")
 			{
-				strOrderColumn=Request.Form.Get("ordercolumn").ToString();
+				strOrderColumn=Request.Form.Get("ordercolumn");
 			}
 			if (Request.Form.Get("ordertype")!=null && Request.Form.Get("ordertype")!="")
 			{
-				strOrderType=Request.Form.Get("ordertype").ToString();
+				strOrderType=Request.Form.Get("ordertype");
 			}
 			if (strOrderColumn!="" && strOrderType!="" && IsSafeOrderBy(strOrderColumn,strOrderType)) 
 			{
-				objLingDaoShiYouList.ComListData.OrderbySQL=" order by "+strOrderColumn+" "+strOrderType;
+				objLingDaoRiChengXinXiList.ComListData.OrderbySQL=" order by "+strOrderColumn+" "+strOrderType;
 			}
 			if (strLingDaoLeiXing!=null && strLingDaoLeiXing!="")
 			{
 				long lngLingDaoLeiXing;
 				if (!long.TryParse(strLingDaoLeiXing,out lngLingDaoLeiXing)) lngLingDaoLeiXing=-1;
-				objLingDaoShiYouList.ComListData.WhereSQL=objLingDaoShiYouList.ComListData.WhereSQL+" and   LingDaoLeiXing="+lngLingDaoLeiXing.ToString();
+				objLingDaoRiChengXinXiList.ComListData.WhereSQL=objLingDaoRiChengXinXiList.ComListData.WhereSQL+" and   LingDaoLeiXing="+lngLingDaoLeiXing.ToString();
 			}
 			if (strUserBiaoShi!=null && strUserBiaoShi!="")
 			{
-				objLingDaoShiYouList.ComListData.WhereSQL=objLingDaoShiYouList.ComListData.WhereSQL+" and  (RenYuanBiaoShi="+strUserBiaoShi+" or SheZhiRenBiaoShi="+strUserBiaoShi+")";
+				objLingDaoRiChengXinXiList.ComListData.WhereSQL=objLingDaoRiChengXinXiList.ComListData.WhereSQL+" and  (RenYuanBiaoShi="+strUserBiaoShi+" or SheZhiRenBiaoShi="+strUserBiaoShi+")";
 			}
-			objLingDaoShiYouList.ComListData.CurPage=intCurPage;
-			string strErrInfo=objLingDaoShiYouList.PrintWebList(ref strHtmlInfo);
-			objLingDaoShiYouList.GetMoreInfo(ref strMoreInfo);
+			objLingDaoRiChengXinXiList.ComListData.CurPage=intCurPage;
+			string strErrInfo=objLingDaoRiChengXinXiList.PrintWebList(ref strHtmlInfo);
+			objLingDaoRiChengXinXiList.GetMoreInfo(ref strMoreInfo);
 			if (strErrInfo!="")
 			{
 				Response.Write(strErrInfo);
@@ -125,13 +125,13 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			{
 				strMoreInfo="当前没有记录！";
 			}
-			intPageCount=objLingDaoShiYouList.ComListData.PageCount;
-			objLingDaoShiYouList=null;
+			intPageCount=objLingDaoRiChengXinXiList.ComListData.PageCount;
+			objLingDaoRiChengXinXiList=null;
 		}
 		private string DeleteRecords()
 		{
 			string strErrInfo="";
-			CLDRC_RiChengXinXi objLDRC_JiChuXinXi=new CLDRC_RiChengXinXi(strCurFuWuQiBiaoShi);
+			CLDRC_RiChengXinXi objLDRC_RiChengXinXi=new CLDRC_RiChengXinXi(strCurFuWuQiBiaoShi);
             
 			strDelHangBiaoShis=GetRequestValue("hidDelHangBiaoShis");
 			if (strDelHangBiaoShis!="")
@@ -140,12 +140,12 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 				foreach (string strDelHangBiaoShi in strDelHangBiaoShis.Split(','))
 				{
 					long lngDelHangBiaoShi;
-					if (long.TryParse(strDelHangBiaoShi.Trim(),out lngDelHangBiaoShi) && objLDRC_JiChuXinXi.OpenData(lngDelHangBiaoShi)=="" && objLDRC_JiChuXinXi.RenYuanBiaoShi.ToString()!=strUserBiaoShi && objLDRC_JiChuXinXi.SheZhiRenBiaoShi.ToString()!=strUserBiaoShi)
+					if (long.TryParse(strDelHangBiaoShi.Trim(),out lngDelHangBiaoShi) && objLDRC_RiChengXinXi.OpenData(lngDelHangBiaoShi)=="" && objLDRC_RiChengXinXi.RenYuanBiaoShi.ToString()!=strUserBiaoShi && objLDRC_RiChengXinXi.SheZhiRenBiaoShi.ToString()!=strUserBiaoShi)
 					{
 						return "只能删除本人的日程！";
 					}
 				}
-				strErrInfo=objLDRC_JiChuXinXi.DeleteDatas(strDelHangBiaoShis);
+				strErrInfo=objLDRC_RiChengXinXi.DeleteDatas(strDelHangBiaoShis);
 			}
 			return strErrInfo;
 		
