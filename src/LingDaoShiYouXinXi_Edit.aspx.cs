@@ -76,14 +76,14 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 					if (strErrInfo=="")
 					{
 						strHangBiaoShi=objLDRC_JiChuXinXi.HangBiaoShi.ToString();
-						strMingCheng=objLDRC_JiChuXinXi.MingCheng.ToString();
+						strMingCheng=objLDRC_JiChuXinXi.MingCheng;
 						strCiXu=objLDRC_JiChuXinXi.CiXu.ToString();
 					}
 				}
 			}
 			catch(Exception err)
 			{
-				strErrInfo=err.Message.ToString();
+				strErrInfo=err.Message;
 			}
 			return strErrInfo;
 		}
@@ -103,8 +103,8 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 				}
 				if (strErrInfo=="")
 				{
-					if (strHangBiaoShi!="") objLDRC_JiChuXinXi.HangBiaoShi=Convert.ToInt64(strHangBiaoShi.ToString());
-					if (strMingCheng!="") objLDRC_JiChuXinXi.MingCheng=strMingCheng.ToString();
+					if (strHangBiaoShi!="") objLDRC_JiChuXinXi.HangBiaoShi=Convert.ToInt64(strHangBiaoShi);
+					if (strMingCheng!="") objLDRC_JiChuXinXi.MingCheng=strMingCheng;
 					if (strCiXu!="") objLDRC_JiChuXinXi.CiXu=Convert.ToInt16(strCiXu);
 					strErrInfo=objLDRC_JiChuXinXi.SaveData();
 
@@ -113,7 +113,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			}
 			catch(Exception err)
 			{
-				strErrInfo=err.Message.ToString();
+				strErrInfo=err.Message;
 			}
 			return strErrInfo;
 		}

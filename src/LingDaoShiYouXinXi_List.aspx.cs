@@ -56,11 +56,11 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			}
 			if (Request.Form.Get("ordercolumn")!=null && Request.Form.Get("ordercolumn")!="")
 			{
-				strOrderColumn=Request.Form.Get("ordercolumn").ToString();
+				strOrderColumn=Request.Form.Get("ordercolumn");
 			}
 			if (Request.Form.Get("ordertype")!=null && Request.Form.Get("ordertype")!="")
 			{
-				strOrderType=Request.Form.Get("ordertype").ToString();
+				strOrderType=Request.Form.Get("ordertype");
 			}
 			if (strOrderColumn!="" && strOrderType!="" && IsSafeOrderBy(strOrderColumn,strOrderType)) 
 			{
