@@ -67,7 +67,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     }
                     if (strResult == "" && strRenYuanBiaoShis != null && strRenYuanBiaoShis != "")
                     {
-                        arrLingDao = null;
                         arrLingDao = strRenYuanBiaoShis.Split(',');
                         for (int index = 0; index < arrLingDao.Length; index++)
                         {
@@ -129,14 +128,14 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     {
                         strHangBiaoShi = riChengXinXi.HangBiaoShi.ToString();
                         strRenYuanBiaoShis = riChengXinXi.RenYuanBiaoShi.ToString();
-                        strKaiShiShiJian=riChengXinXi.KaiShiShiJian.ToString();
-                        strJieShuShiJian=riChengXinXi.JieShiShiJian.ToString();
+                        strKaiShiShiJian=riChengXinXi.KaiShiShiJian;
+                        strJieShuShiJian=riChengXinXi.JieShiShiJian;
                         strShiYouBiaoShi=riChengXinXi.ShiYouBiaoShi.ToString();
                         strNeiRong=riChengXinXi.RiChengZhuTi;
                         strLingDaoBiaoShis = riChengXinXi.RenYuanBiaoShi.ToString();
                         strLingDaoMingChengs = DBBase.GetRenYuanMingCheng(strLingDaoBiaoShis, 2, false);
-                        strDiDian = riChengXinXi.DiDian.ToString();
-                        strMiaoShu = riChengXinXi.MiaoShu.ToString();
+                        strDiDian = riChengXinXi.DiDian;
+                        strMiaoShu = riChengXinXi.MiaoShu;
                         strCiXu = riChengXinXi.CiXu.ToString();
                         GetChaKangRenYuan(strHangBiaoShi);
                     }
@@ -151,7 +150,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             }
             catch (Exception err)
             {
-                strResult = err.Message.ToString();
+                strResult = err.Message;
             }
             return strResult;
         }
@@ -168,17 +167,17 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 {
                     if (strRenYuanBiaoShi != "")
                     {
-                        riChengXinXi.RenYuanBiaoShi = Convert.ToInt64(strRenYuanBiaoShi.ToString());
-                        riChengXinXi.ShenPiRen = strRenYuanBiaoShi.ToString();
+                        riChengXinXi.RenYuanBiaoShi = Convert.ToInt64(strRenYuanBiaoShi);
+                        riChengXinXi.ShenPiRen = strRenYuanBiaoShi;
                     }
                     if (strLingDaoLeiXing != "") riChengXinXi.LingDaoLeiXing = Convert.ToInt64(strLingDaoLeiXing);
-                    if (strKaiShiShiJian != "") riChengXinXi.KaiShiShiJian = strKaiShiShiJian.ToString();
-                    if (strJieShuShiJian != "") riChengXinXi.JieShiShiJian = strJieShuShiJian.ToString();
-                    if (strShiYouBiaoShi != "") riChengXinXi.ShiYouBiaoShi = Convert.ToInt64(strShiYouBiaoShi.ToString());
-                    if (strNeiRong != "") riChengXinXi.RiChengZhuTi = strNeiRong.ToString();
+                    if (strKaiShiShiJian != "") riChengXinXi.KaiShiShiJian = strKaiShiShiJian;
+                    if (strJieShuShiJian != "") riChengXinXi.JieShiShiJian = strJieShuShiJian;
+                    if (strShiYouBiaoShi != "") riChengXinXi.ShiYouBiaoShi = Convert.ToInt64(strShiYouBiaoShi);
+                    if (strNeiRong != "") riChengXinXi.RiChengZhuTi = strNeiRong;
                     
-                    if (strDiDian != "") riChengXinXi.DiDian = strDiDian.ToString();
-                    if (strMiaoShu != "") riChengXinXi.MiaoShu = strMiaoShu.ToString();
+                    if (strDiDian != "") riChengXinXi.DiDian = strDiDian;
+                    if (strMiaoShu != "") riChengXinXi.MiaoShu = strMiaoShu;
                     if (strCiXu != "") riChengXinXi.CiXu = Convert.ToInt64(strCiXu);
                     if (strDwBiaoShi != "-1")
                     {
@@ -190,7 +189,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                         riChengXinXi.FaBuShiJian = DateTime.Now.ToString();
                     }
                     riChengXinXi.SheZhiRenBiaoShi = Convert.ToInt64(UserBiaoShi);
-                    riChengXinXi.SheZhiRenMingCheng = UserName.ToString();
+                    riChengXinXi.SheZhiRenMingCheng = UserName;
                     riChengXinXi.SheZhiShiJian = DateTime.Now.ToString();
                     strResult = riChengXinXi.SaveData();
                     if (strResult == "" && strHidChaKang != null && strHidChaKang != "")
@@ -218,7 +217,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             }
             catch (Exception err)
             {
-                strResult = err.Message.ToString();
+                strResult = err.Message;
             }
             return strResult;
         }
@@ -242,7 +241,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
         private string GetRiChengShiYou(string BiaoShi)
         {
             string strValue = "";
-            string strWhereClause = "";
             DataSet dsTree = new DataSet();
             CLDRC_ShiYouJiChuXinXis shiYouJiChuXinXis = new CLDRC_ShiYouJiChuXinXis(strCurFuWuQiBiaoShi);
             dsTree = shiYouJiChuXinXis.GetDataSet("");
