@@ -23,14 +23,14 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 			}
 			strHangBiaoShi=GetRequestValue("HangBiaoShi");
 			CLDRC_RiChengXinXi objRiChengXinXi=new CLDRC_RiChengXinXi(strFuWuQiBiaoShi);
-			Manager.Base.CDBBase objCommanManager=new Manager.Base.CDBBase(strFuWuQiBiaoShi);
+			Manager.Base.CDBBase objDBBase=new Manager.Base.CDBBase(strFuWuQiBiaoShi);
 			if (strHangBiaoShi!=null && strHangBiaoShi!="" && objRiChengXinXi.OpenData(Convert.ToInt64(strHangBiaoShi))=="")
 			{
-				strXianXiNeiRong=strXianXiNeiRong+"<b>姓名：</b>"+HttpUtility.HtmlEncode(Convert.ToString(objCommanManager.GetRenYuanMingCheng(objRiChengXinXi.RenYuanBiaoShi.ToString(),2,false)))+"<br>";
-				strXianXiNeiRong=strXianXiNeiRong+"<b>内容</b>："+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.RiChengZhuTi))+"<br>";
-				strXianXiNeiRong=strXianXiNeiRong+"<b>时间描述</b>："+"从"+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.KaiShiShiJian))+"至"+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.JieShiShiJian))+"<br>";
-				strXianXiNeiRong=strXianXiNeiRong+"<b>发布时间</b>："+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.FaBuShiJian))+"<br>";
-				strXianXiNeiRong=strXianXiNeiRong+"<b>地点</b>："+HttpUtility.HtmlEncode(Convert.ToString(objRiChengXinXi.DiDian))+"<br>";
+				strXianXiNeiRong=strXianXiNeiRong+"<b>姓名：</b>"+HttpUtility.HtmlEncode(objDBBase.GetRenYuanMingCheng(objRiChengXinXi.RenYuanBiaoShi.ToString(),2,false))+"<br>";
+				strXianXiNeiRong=strXianXiNeiRong+"<b>内容</b>："+HttpUtility.HtmlEncode(objRiChengXinXi.RiChengZhuTi)+"<br>";
+				strXianXiNeiRong=strXianXiNeiRong+"<b>时间描述</b>："+"从"+HttpUtility.HtmlEncode(objRiChengXinXi.KaiShiShiJian)+"至"+HttpUtility.HtmlEncode(objRiChengXinXi.JieShiShiJian)+"<br>";
+				strXianXiNeiRong=strXianXiNeiRong+"<b>发布时间</b>："+HttpUtility.HtmlEncode(objRiChengXinXi.FaBuShiJian)+"<br>";
+				strXianXiNeiRong=strXianXiNeiRong+"<b>地点</b>："+HttpUtility.HtmlEncode(objRiChengXinXi.DiDian)+"<br>";
 				Response.Write(strXianXiNeiRong);
 				Response.End();
 			}
