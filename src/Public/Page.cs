@@ -303,7 +303,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		{
 			try
 			{
-				DateTime aa=Convert.ToDateTime(strValue);
+				Convert.ToDateTime(strValue);
 				return true;
 			}
 			catch
@@ -419,7 +419,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		{
 			string strReturnJueSe="";
 			string strSegment="";
-			string strBiaoShi="";
 			string strWhereSql="";
 
 			System.Data.DataSet dstJueSe=new System.Data.DataSet();
@@ -450,7 +449,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		{
 			string strReturnJueSe="";
 			string strSegment="";
-			string strBiaoShi="";
 			string strWhereSql="";
 
 			System.Data.DataSet dstJueSe=new System.Data.DataSet();
@@ -479,7 +477,6 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		{
 			string strReturnBiaoShis="";
 			string strSplit="";
-			string strBiaoShi="";
 			string strWhereSql="";
 
 			string strDeptBiaoShi="";
@@ -498,9 +495,9 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 			{
 				strWhereSql=strWhereSql+" or ( CaoZuoDuiXiangBiaoShi in ("+strZuBieBiaoShi+") and CaoZuoDuiXiangLeiXing=1)";
 			}
-			Manager.LingDaoRiCheng.CLDRC_RiChengChaKanShouQuans objLDRC_RiChengChaKanShouQua;
-			objLDRC_RiChengChaKanShouQua=new Manager.LingDaoRiCheng.CLDRC_RiChengChaKanShouQuans(FuWuQiBiaoShi);
-			dstBiaoShi=objLDRC_RiChengChaKanShouQua.GetDataSet(strWhereSql);
+			Manager.LingDaoRiCheng.CLDRC_RiChengChaKanShouQuans objLDRC_RiChengChaKanShouQuans;
+			objLDRC_RiChengChaKanShouQuans=new Manager.LingDaoRiCheng.CLDRC_RiChengChaKanShouQuans(FuWuQiBiaoShi);
+			dstBiaoShi=objLDRC_RiChengChaKanShouQuans.GetDataSet(strWhereSql);
 			if (dstBiaoShi!=null && dstBiaoShi.Tables[0].Rows.Count>0)
 			{
 				System.Data.DataRowCollection drwBiaoShi=dstBiaoShi.Tables[0].Rows;
@@ -516,23 +513,23 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		/// <summary>
 		/// 获取用户的部门标识
 		/// </summary>
-		/// <param name="strUserBiao"></param>
+		/// <param name="strUserBiaoShi"></param>
 		/// <returns></returns>
-		private string GetUserDeptBiaoShi(string strUserBiao)
+		private string GetUserDeptBiaoShi(string strUserBiaoShi)
 		{
 			System.Data.DataSet dstTemp=null;
 			string strSql="";
 			string strReturn="";
-			strSql="select BiaoShi,YiJiDanWeiBiaoShi, ErJiDanWeiBiaoShi, SanJiDanWeiBiaoShi, SiJiDanWeiBiaoShi, WuJiDanWeiBiaoShi, LiuJiDanWeiBiaoShi from DW_JiGouFenLei where  BiaoShi="+strUserBiao;
+			strSql="select BiaoShi,YiJiDanWeiBiaoShi, ErJiDanWeiBiaoShi, SanJiDanWeiBiaoShi, SiJiDanWeiBiaoShi, WuJiDanWeiBiaoShi, LiuJiDanWeiBiaoShi from DW_JiGouFenLei where  BiaoShi="+strUserBiaoShi;
 			dstTemp=Manager.Base.CDBBase.ExecuteDataSet(strSql,"DW_JiGouFenLei","PRITATO_JALDADOR");
 
 			if (dstTemp.Tables[0].Rows.Count>0)
 			{
-				for (int intLDRC=0;intLDRC<dstTemp.Tables[0].Rows.Count;intLDRC++)
+				for (int intRow=0;intRow<dstTemp.Tables[0].Rows.Count;intRow++)
 				{
-					strReturn=strReturn+dstTemp.Tables[0].Rows[intLDRC]["YiJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intLDRC]["ErJiDanWeiBiaoShi"].ToString()+",";
-					strReturn=strReturn+dstTemp.Tables[0].Rows[intLDRC]["SanJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intLDRC]["SiJiDanWeiBiaoShi"].ToString()+",";
-					strReturn=strReturn+dstTemp.Tables[0].Rows[intLDRC]["WuJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intLDRC]["LiuJiDanWeiBiaoShi"].ToString()+",";
+					strReturn=strReturn+dstTemp.Tables[0].Rows[intRow]["YiJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intRow]["ErJiDanWeiBiaoShi"].ToString()+",";
+					strReturn=strReturn+dstTemp.Tables[0].Rows[intRow]["SanJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intRow]["SiJiDanWeiBiaoShi"].ToString()+",";
+					strReturn=strReturn+dstTemp.Tables[0].Rows[intRow]["WuJiDanWeiBiaoShi"].ToString()+","+dstTemp.Tables[0].Rows[intRow]["LiuJiDanWeiBiaoShi"].ToString()+",";
 				}
 				strReturn=strReturn.Substring(0,strReturn.Length-1);
 			}
@@ -546,21 +543,21 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		/// <summary>
 		/// 获取用户的组别标识
 		/// </summary>
-		/// <param name="strUserBiao"></param>
+		/// <param name="strUserBiaoShi"></param>
 		/// <returns></returns>
-		private string GetUserZuBieBiaoShi(string strUserBiao)
+		private string GetUserZuBieBiaoShi(string strUserBiaoShi)
 		{
 			System.Data.DataSet dstTemp=null;
 			string strSql="";
 			string strReturn="";
-			strSql="select BiaoShi,ZuBiaoShi from DW_JiGouFenLei where BiaoShi="+strUserBiao;
+			strSql="select BiaoShi,ZuBiaoShi from DW_JiGouFenLei where BiaoShi="+strUserBiaoShi;
 			dstTemp=Manager.Base.CDBBase.ExecuteDataSet(strSql,"DW_JiGouFenLei","PRITATO_JALDADOR");
 
 			if (dstTemp.Tables[0].Rows.Count>0)
 			{
-				for (int intLDRC=0;intLDRC<dstTemp.Tables[0].Rows.Count;intLDRC++)
+				for (int intRow=0;intRow<dstTemp.Tables[0].Rows.Count;intRow++)
 				{
-					strReturn=strReturn+dstTemp.Tables[0].Rows[intLDRC]["ZuBiaoShi"].ToString()+",";
+					strReturn=strReturn+dstTemp.Tables[0].Rows[intRow]["ZuBiaoShi"].ToString()+",";
 				}
 				strReturn=strReturn.Substring(0,strReturn.Length-1);
 			}
