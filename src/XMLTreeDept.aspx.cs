@@ -28,7 +28,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             Response.ContentType = "text/xml;charset=utf-8";
             Response.Flush();
             int oldCodePage = Session.CodePage; //原来的编码
-            Session.CodePage = 65001;
+            Session.CodePage = System.Text.Encoding.UTF8.CodePage;
             Response.Write(BuildXmlTree());
             Session.CodePage = oldCodePage; //原来的编码
             Response.End();
@@ -124,7 +124,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 
                 objNodes.AppendChild(objNode);
             }
-            strTreeXml = objXmlDocument.OuterXml.ToString();
+            strTreeXml = objXmlDocument.OuterXml;
 
             return strTreeXml;
         }
