@@ -292,10 +292,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                     {
                         this.strDWBiaoShi = "-1";
                     }
-                    foreach (DataRow row in new CLDRC_QuanXianJueSes(this.strCurFuWuQiBiaoShi).GetDataSet("RenYuanBiaoShi=" + Convert.ToInt64(this.strUserBiaoShi) + " and LingDaoLeiXing=1").Tables[0].Rows)
-                    {
-                        this.strRightDept = this.strRightDept + ((this.strRightDept == "") ? "" : ",") + row["SuoShuQuanXianBiaoShi"].ToString();
-                    }
+                    this.strRightDept = this.GetUserQuanXianDeptBiaoShi(this.strCurFuWuQiBiaoShi);
                     this.GetDeptBiaoShi(this.strLingDaoLeiXing, this.strDWBiaoShi, this.strRightDept);
                     this.sRet = list.ShowJiTuanDeptWeekList(this.strWhere, this.strSunday, this.ArrDept, this.strRightBiaoShis);
                     if (this.sRet == "")

@@ -292,12 +292,8 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
             string strWhereClause = "";
             strWhereClause = " LingDaoLeiXing=1 and JiLuLeiXing=0";
 
-            string strRenGuanXiBiaoShis = "";
             //根据用户权限取得日程想看的权限：用户在各部门的角色行所属的部门
-            foreach (DataRow rowJueSe in new CLDRC_QuanXianJueSes(strCurFuWuQiBiaoShi).GetDataSet("RenYuanBiaoShi=" + Convert.ToInt64(UserBiaoShi) + " and LingDaoLeiXing=1").Tables[0].Rows)
-            {
-                strRenGuanXiBiaoShis = strRenGuanXiBiaoShis + (strRenGuanXiBiaoShis == "" ? "" : ",") + rowJueSe["SuoShuQuanXianBiaoShi"].ToString();
-            }
+            string strRenGuanXiBiaoShis = GetUserQuanXianDeptBiaoShi(strCurFuWuQiBiaoShi);
 
             if (strRenGuanXiBiaoShis != "")
             {

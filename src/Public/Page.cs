@@ -469,6 +469,22 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		}
 
 		/// <summary>
+		/// 获取用户在各部门的角色行（领导类型1）所属的部门标识，逗号分隔
+		/// </summary>
+		/// <param name="FuWuQiBiaoShi"></param>
+		/// <returns></returns>
+		public string GetUserQuanXianDeptBiaoShi(string FuWuQiBiaoShi)
+		{
+			string strDeptBiaoShis="";
+			Manager.LingDaoRiCheng.CLDRC_QuanXianJueSes objLDRC_QuanXianJueSes=new Manager.LingDaoRiCheng.CLDRC_QuanXianJueSes(FuWuQiBiaoShi);
+			foreach (System.Data.DataRow rowJueSe in objLDRC_QuanXianJueSes.GetDataSet("RenYuanBiaoShi="+Convert.ToInt64(UserBiaoShi)+" and LingDaoLeiXing=1").Tables[0].Rows)
+			{
+				strDeptBiaoShis=strDeptBiaoShis+(strDeptBiaoShis=="" ? "" : ",")+rowJueSe["SuoShuQuanXianBiaoShi"].ToString();
+			}
+			return strDeptBiaoShis;
+		}
+
+		/// <summary>
 		/// 获取用户被授权查看的日程信息标识
 		/// </summary>
 		/// <param name="UserBiaoShi"></param>
