@@ -140,7 +140,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
 				foreach (string strDelHangBiaoShi in strDelHangBiaoShis.Split(','))
 				{
 					long lngDelHangBiaoShi;
-					if (long.TryParse(strDelHangBiaoShi.Trim(),out lngDelHangBiaoShi) && objLDRC_RiChengXinXi.OpenData(lngDelHangBiaoShi)=="" && objLDRC_RiChengXinXi.RenYuanBiaoShi.ToString()!=strUserBiaoShi && objLDRC_RiChengXinXi.SheZhiRenBiaoShi.ToString()!=strUserBiaoShi)
+					if (long.TryParse(strDelHangBiaoShi.Trim(),out lngDelHangBiaoShi) && IsOtherUsersRiCheng(objLDRC_RiChengXinXi,lngDelHangBiaoShi))
 					{
 						return "只能删除本人的日程！";
 					}

@@ -231,7 +231,7 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng
                 long hangBiaoShi;
                 if (!long.TryParse(asHangBiaoShi, out hangBiaoShi))
                     return "";
-                if (riChengXinXi.OpenData(hangBiaoShi) == "" && riChengXinXi.RenYuanBiaoShi.ToString() != strUserBiaoShi && riChengXinXi.SheZhiRenBiaoShi.ToString() != strUserBiaoShi)
+                if (IsOtherUsersRiCheng(riChengXinXi, hangBiaoShi))
                     return "只能删除本人的日程！";
                 strResult = riChengXinXi.DeleteData(hangBiaoShi.ToString());
             }

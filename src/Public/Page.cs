@@ -485,6 +485,17 @@ namespace PRITATO.LingDaoRiCheng.WebSite.PRITATOLingDaoRiCheng.Public
 		}
 
 		/// <summary>
+		/// 日程行是否属于他人：用户既不是其领导，也不是其设置人（打不开的行不算）
+		/// </summary>
+		/// <param name="objRiChengXinXi"></param>
+		/// <param name="HangBiaoShi"></param>
+		/// <returns></returns>
+		public bool IsOtherUsersRiCheng(Manager.LingDaoRiCheng.CLDRC_RiChengXinXi objRiChengXinXi,long HangBiaoShi)
+		{
+			return objRiChengXinXi.OpenData(HangBiaoShi)=="" && objRiChengXinXi.RenYuanBiaoShi.ToString()!=UserBiaoShi && objRiChengXinXi.SheZhiRenBiaoShi.ToString()!=UserBiaoShi;
+		}
+
+		/// <summary>
 		/// 获取用户被授权查看的日程信息标识
 		/// </summary>
 		/// <param name="UserBiaoShi"></param>
